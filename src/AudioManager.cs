@@ -130,6 +130,9 @@ public class AudioManager : MonoBehaviour
         if (this._soundDictionary.ContainsKey(audioName))
         {
             Debug.LogError("名字..." + bgName);
+            bgName = audioName;
+            this.bgAudioSource.clip = this._soundDictionary[audioName];
+            this.bgAudioSource.Play();
         }
     }
 
@@ -162,7 +165,11 @@ public class AudioManager : MonoBehaviour
     {
         if (this._soundDictionary.ContainsKey(audioMaxScoreName))
         {
-
+            if (UserData._instance.soundBool == false)
+            {
+                this.audioSourceEffect.clip = this._soundDictionary[audioMaxScoreName];
+                this.audioSourceEffect.Play();
+            }
         }
     }
 
@@ -185,6 +192,11 @@ public class AudioManager : MonoBehaviour
     {
         if (this._soundDictionary.ContainsKey(audioEffectName))
         {
+            if (UserData._instance.soundBool == false)
+            {
+                this.audioSourceBox3.clip = this._soundDictionary[audioEffectName];
+                this.audioSourceBox3.Play();
+            }
         }
     }
 

@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class BoxInfo
+{
+    public int Diamonds;
+}
+
+/// <summary>
+/// 礼盒表: one row a box, "Diamonds".
+/// </summary>
+public class BoxInfoConfig : IConfig
+{
+    public List<BoxInfo> _BoxInfo = new List<BoxInfo>();
+
+    public void resetData(List<List<string>> data)
+    {
+        _BoxInfo = new List<BoxInfo>();
+        foreach (var row in data)
+        {
+            _BoxInfo.Add(new BoxInfo { Diamonds = int.Parse(row[0]) });
+        }
+    }
+
+    public BoxInfo GetInfo(int id)
+    {
+        return _BoxInfo[id];
+    }
+}
