@@ -279,9 +279,7 @@ public static class GameScene
         // The scene's small pieces: the fish, the phone shake, the hit flash.
         Add<Yu>("Yu", root);
         Add<mobileShake>("MobileShake", root);
-        test flash = Add<test>("TeXiao", root);
-        flash.gameObject.AddComponent<MeshRenderer>();
-        flash.gameObject.SetActive(false);
+        Add<test>("TeXiao", root).gameObject.AddComponent<MeshRenderer>();
 
         scene.SetActive(true);
         return scene;
