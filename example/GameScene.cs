@@ -168,6 +168,7 @@ public static class GameScene
             row.Score = Add<Text>("Score", row.transform);
             row.textColor = new List<Color> { new Color(1, 0.84f, 0), new Color(0.75f, 0.75f, 0.75f), new Color(0.8f, 0.5f, 0.2f), Color.white };
             row.Bg = New("Bg", row.transform);
+            row.Bg.SetActive(false);
             rankings.rankItems.Add(row);
         }
         rankings.gameObject.SetActive(false);

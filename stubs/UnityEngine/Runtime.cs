@@ -269,12 +269,12 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// A sphere: two colliders touch when their centres are within the sum of their radii.
+    /// A sphere about its object's position: two colliders touch when their centres are within the
+    /// sum of their radii.
     /// </summary>
     public class Collider : Component
     {
         public float radius = 0.5f;
-        public Vector3 center;
     }
 
     public class Animation : Behaviour
