@@ -22,8 +22,11 @@ public class BoxInfoConfig : IConfig
         }
     }
 
+    /// <summary>
+    /// A box past the last row gives the last row: the last reward repeats.
+    /// </summary>
     public BoxInfo GetInfo(int id)
     {
-        return _BoxInfo[id];
+        return _BoxInfo[System.Math.Min(id, _BoxInfo.Count - 1)];
     }
 }

@@ -35,6 +35,22 @@ public class RuleTests
     }
 
     [Fact]
+    public void ABoxPastTheTableShowsTheLastBoxsGemsAndOkCreditsThem()
+    {
+        PlayerPrefs.DeleteAll();
+        GameData.Instance.SetInt("nowBoxID", 5);
+        Game.Load(keepSave: true);
+        UI._instance.ShowDlg(DlgId.RunIngDlg);
+        ShowNewInfo reward = UI._instance.showNewInfo.GetComponent<ShowNewInfo>();
+        reward.gameObject.SetActive(true);
+        Game.RunUntil(() => reward.OkBtn.activeSelf, 40);
+        Assert.Equal("Gems+200", reward.DiamondsText.text);
+        Game.Click(reward.gameObject, "OkBtn");
+        Game.RunUntil(() => !reward.gameObject.activeSelf, 40);
+        Assert.Equal(90 + 200, UserData._instance.diamonds);
+    }
+
+    [Fact]
     public void TheLastTowerGetsExtraBulletsAndThenTheOrderStartsAgain()
     {
         Game.Load();
