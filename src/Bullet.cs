@@ -181,7 +181,6 @@ public class Bullet : Pooled_BehaviorUnit
     {
         if (_other != null)
         {
-            UserData._instance.nowScore += UserData._instance.nowCard + 1;
             UserData._instance.des = "0";
             UserData._instance.Refresh();
             BulletAdmin._instance.shooting = false;

@@ -43,6 +43,7 @@ public class Pagoda : Pooled_BehaviorUnit
     void OnEnable()
     {
         change = false;
+        alphaValue = 1;
         if (startV3 != Vector3.zero)
         {
             this.transform.localScale = startV3;
@@ -60,12 +61,12 @@ public class Pagoda : Pooled_BehaviorUnit
         if (change)
         {
             // Alpha drops 0.05 per update, so about 20 updates fade the block out, after which it
-            // deactivates itself.
+            // goes back to its pool.
             alphaValue -= 0.05f;
             if (alphaValue <= 0)
             {
                 change = false;
-                this.gameObject.SetActive(false);
+                restore();
             }
 
             // Width grows 0.2 per update until it passes start + size. For example, a start of 1

@@ -23,7 +23,6 @@ public class ShowAdTool : MonoBehaviour
             //没有使用可视化工程
             SDKControl = null;
             Debug.Log(ex.Message);
-            throw (ex);
         }
     }
 

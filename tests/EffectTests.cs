@@ -37,6 +37,11 @@ public class EffectTests
         Assert.Equal(0.5f, flash.GetComponent<MeshRenderer>().material.color.a, 3);
         Assert.Equal(2.6f, flash.transform.localScale.x, 3);
         Game.RunUntil(() => !flash.gameObject.activeSelf, 12);
+        // The faded effect goes back to its pool, and the next hit shows it again from full alpha.
+        BigTeXiaoPool._instance.Create(cage);
+        Engine.Frame();
+        Assert.True(flash.gameObject.activeSelf);
+        Assert.Equal(0.95f, flash.GetComponent<MeshRenderer>().material.color.a, 3);
 
         test hit = Object.FindObjectOfType<test>();
         hit.Change();
