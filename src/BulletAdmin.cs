@@ -25,7 +25,7 @@ public class BulletAdmin : BaseBehavior
     protected override void OnInitFirst()
     {
         _instance = this;
-        Item();
+        InitPool();
     }
 
     protected override void OnInitSecond()
@@ -60,7 +60,7 @@ public class BulletAdmin : BaseBehavior
     public void InitInfo()
     {
     }
-    void Item()
+    void InitPool()
     {
         bulletPool = Singletons.Get<Pool_Comp>(poolComp);
         bulletPool.getList<Bullet>().setTemplate(bulletPrefab);
@@ -74,7 +74,7 @@ public class BulletAdmin : BaseBehavior
         bulletNum -= 1;
         // Re-fetches and re-parents the pool on every shot, resetting its transform under this
         // object.
-        Item();
+        InitPool();
         //调用对象池，生成子弹
         Bullet go = bulletPool.takeUnit<Bullet>();
         go.transform.localPosition = new Vector3(0, 0, 0);

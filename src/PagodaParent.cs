@@ -235,7 +235,7 @@ public class PagodaParent : BaseBehavior
             for (int i = 1; i < randomNum; i++)
             {
                 _y = 0.25f + (i - 1) * 0.5f;
-                BulletCreate(rotationAngle,pagodaType);     
+                PagodaCreate(rotationAngle,pagodaType);     
             }
             
             endV3 = new Vector3(point.localPosition.x, _y, point.localPosition.z);
@@ -271,7 +271,7 @@ public class PagodaParent : BaseBehavior
     }
     
     //塔的生成
-    public void BulletCreate(int rotationAngle,int index)
+    public void PagodaCreate(int rotationAngle,int index)
     {
         // Rotation accumulates per block, so the stack twists. NextPagoda resets it to 0 for each
         // tower.
@@ -299,12 +299,12 @@ public class PagodaParent : BaseBehavior
 
         PagodaPool.transform.localPosition = new Vector3(0, 0, 0);
         //利用改脚本简单的取出一个塔实例
-        Pagoda bullet = PagodaPool.takeUnit<Pagoda>();
+        Pagoda pagoda = PagodaPool.takeUnit<Pagoda>();
         // The block starts hidden; OnUpdate shows it once its world y reaches 0.
-        bullet.gameObject.SetActive(false);
-        bullet.transform.localPosition = new Vector3(0,_y,0);
-        bullet.transform.localRotation = Quaternion.Euler(0,_rotationAngle,0);
-        objList.Add(bullet.gameObject);
+        pagoda.gameObject.SetActive(false);
+        pagoda.transform.localPosition = new Vector3(0,_y,0);
+        pagoda.transform.localRotation = Quaternion.Euler(0,_rotationAngle,0);
+        objList.Add(pagoda.gameObject);
     }
 
     //塔的还原
