@@ -34,11 +34,12 @@ public class BulletAdmin : BaseBehavior
     }
 
     /// <summary>
-    /// Fires one bullet every 6 frames while shooting is allowed and dialogs 0 and 4 are hidden.
+    /// Fires one bullet every 6 frames while shooting is allowed and the main and shop dialogs are
+    /// hidden.
     /// </summary>
     protected override void OnUpdate()
     {
-        if (shooting && Player._instant.moveBool1 == false && Player._instant.moveBool2==false && UserData._instance.die == false && UI._instance.DlgList[0].activeInHierarchy == false && UI._instance.DlgList[4].activeInHierarchy == false)
+        if (shooting && Player._instant.moveBool1 == false && Player._instant.moveBool2==false && UserData._instance.die == false && UI._instance.DlgList[(int)DlgId.MainDlg].activeInHierarchy == false && UI._instance.DlgList[(int)DlgId.ShopDlg].activeInHierarchy == false)
         {
             time1++;
             if (time1 % 6 == 0)

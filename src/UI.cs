@@ -70,8 +70,8 @@ public class UI : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Indexes 0 and 2 are MainDlg and RunIngDlg. DlgList order must match DlgId values.
-        if (DlgList[0].gameObject.activeInHierarchy || DlgList[2].gameObject.activeInHierarchy)
+        // DlgList order must match DlgId values.
+        if (DlgList[(int)DlgId.MainDlg].activeInHierarchy || DlgList[(int)DlgId.RunIngDlg].activeInHierarchy)
         {
             this.ShootingDlg.SetActive(true);
         }
