@@ -54,7 +54,6 @@ public class LongZiPool : BaseBehavior
 
         LongZiPoolItem go = longZiPoolPool.takeUnit<LongZiPoolItem>();
         go.gameObject .SetActive(true);
-        // GetComponent here returns the same LongZiPoolItem already held in go.
-        go.GetComponent<LongZiPoolItem>().Info(obj2);
+        go.Info(obj2);
     }
 }

@@ -38,7 +38,7 @@ public class RankItem : MonoBehaviour
     public void InitInfo(rankData data, int _RankIndex)
     {
         // rankIndex is zero-based and shown one-based. int.Parse throws if it is not numeric.
-        RankIndex.text = ((int.Parse(data.rankIndex) + 1)).ToString();
+        RankIndex.text = (int.Parse(data.rankIndex) + 1).ToString();
         NickName.text = data.userName;
         Score.text = data.score.ToString();
         // avatarUrl holds an avatar index. Only 0–5 sets a sprite; otherwise the previous sprite
@@ -49,7 +49,7 @@ public class RankItem : MonoBehaviour
         }
         //字的颜色判断
         Color _color = textColor[3];
-        switch ((int.Parse(data.rankIndex) + 1))
+        switch (int.Parse(data.rankIndex) + 1)
         {
             case 1:
                 _color = textColor[0];

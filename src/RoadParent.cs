@@ -91,17 +91,15 @@ public class RoadParent : BaseBehavior
             // scale setup below.
             roadPool = Singletons.Get<Pool_Comp>("Pool_roadTest");
             int type = config.GetInfo(testOk.cardNum).Road;
-            GameObject Obj = null;
-            Obj = roadPerfadList[type];
 
             
             //在声明的组件池中，设置需要生成的模版
-            roadPool.getList<Road>().setTemplate(Obj);
+            roadPool.getList<Road>().setTemplate(roadPerfadList[type]);
 
-            Road rood = roadPool.takeUnit<Road>();
-            rood.GetComponent<Road>().InitInfo();
-            roadList.Add(rood.gameObject);
-            rood.transform.localPosition = new Vector3(0, 0, 0);
+            Road road = roadPool.takeUnit<Road>();
+            road.InitInfo();
+            roadList.Add(road.gameObject);
+            road.transform.localPosition = new Vector3(0, 0, 0);
             return;
         }
         
@@ -114,8 +112,7 @@ public class RoadParent : BaseBehavior
             nowCard = Random.Range(0, config._CardInfo.Count);
         }
         randomType = config.GetInfo(nowCard).Road;
-        GameObject obj = null;
-        obj = roadPerfadList[randomType];
+        GameObject obj = roadPerfadList[randomType];
 
         
         //这个是将组建池与其对应的模版脚本关联起来
@@ -135,13 +132,13 @@ public class RoadParent : BaseBehavior
         
         
         //利用改脚本简单的取出一个道路实例
-        Road rood1 = roadPool.takeUnit<Road>();
+        Road road1 = roadPool.takeUnit<Road>();
 
         // InitInfo runs before the road is added to roadList. PagodaUp reads roadList[0] only
         // after its delays.
-        rood1.GetComponent<Road>().InitInfo();
+        road1.InitInfo();
         
-        roadList.Add(rood1.gameObject);
-        rood1.transform.localPosition = new Vector3(0, 0, 0);
+        roadList.Add(road1.gameObject);
+        road1.transform.localPosition = new Vector3(0, 0, 0);
     }
 }
