@@ -7,8 +7,9 @@ using UnityEngine.UI;
 /// <summary>
 /// The game's scene as Unity would load it: its objects, components and field values, built under
 /// one inactive root and then woken in hierarchy order, UserData first. Prefabs wait under an
-/// inactive root of their own. The art is missing, so every sprite, clip and material is a blank
-/// placeholder. example/ and the tests load this one scene.
+/// inactive root of their own. A new component's public lists start empty, as Unity's serializer
+/// makes them, so only their items are added here. The art is missing, so every sprite, clip and
+/// material is a blank placeholder. example/ and the tests load this one scene.
 /// </summary>
 public static class GameScene
 {
@@ -95,7 +96,6 @@ public static class GameScene
         RunIngDlg running = Add<RunIngDlg>("RunIngDlg", ui.transform);
         running.scoreText = Add<Text>("Score", running.transform);
         running.catText = Add<Text>("Cats", running.transform);
-        running.okList = new List<GameObject>();
         for (int i = 0; i < 3; i++)
         {
             running.okList.Add(New("OK" + i, running.transform));
@@ -104,7 +104,6 @@ public static class GameScene
         ShopDlg shop = Add<ShopDlg>("ShopDlg", ui.transform);
         shop.showPlayer = New("ShowPlayer", shop.transform);
         shop.TanKeImg = Sprites("Tanke", 4);
-        shop.playerItems = new List<PlayerItem>();
         for (int i = 0; i < 4; i++)
         {
             PlayerItem item = Add<PlayerItem>("PlayerItem" + i, shop.transform);
@@ -157,7 +156,6 @@ public static class GameScene
         scroll.rankingsDlg = rankings;
         scroll.bar = Add<Scrollbar>("Bar", scroll.transform);
         scroll.scrollRect = scroll.gameObject.AddComponent<ScrollRect>();
-        rankings.rankItems = new List<RankItem>();
         for (int i = 0; i < 5; i++)
         {
             RankItem row = Add<RankItem>("RankItem" + i, scroll.transform);
@@ -186,8 +184,6 @@ public static class GameScene
         Player player = Add<Player>("Player", root);
         player.playerCubeAnim = Add<Animation>("Cube", player.transform);
         player.playerCube = player.playerCubeAnim.gameObject;
-        player.tankeMaterialList = new List<Material>();
-        player.showTanKe = new List<GameObject>();
         for (int i = 0; i < 4; i++)
         {
             player.tankeMaterialList.Add(Mat("Track" + i));
@@ -205,13 +201,10 @@ public static class GameScene
         Road road = Add<Road>("Road0", prefabs);
         float[,] route = { { 0, -9.78f, 0 }, { 0, -12, 0 }, { 8, -12, 90 }, { 4, -12, 90 }, { 4, -20, 180 } };
         float[,] towers = { { 0, 0 }, { 17.78f, -12 }, { 4, -29.78f } };
-        road.routePoint = new List<Transform>();
         for (int i = 0; i < route.GetLength(0); i++)
         {
             road.routePoint.Add(New("Route" + i, road.transform, route[i, 0], 0, route[i, 1], route[i, 2]).transform);
         }
-        road.pagodaPoint = new List<GameObject>();
-        road.pagodaNumList = new List<GameObject>();
         for (int i = 0; i < towers.GetLength(0); i++)
         {
             road.pagodaPoint.Add(New("PagodaPoint" + i, road.transform, towers[i, 0], 0, towers[i, 1]));
@@ -219,8 +212,6 @@ public static class GameScene
         }
         road.itemParent = New("Items", road.transform).transform;
         road.obstaclePoint = New("ObstaclePoint", road.transform).transform;
-        road.itemList = new List<GameObject>();
-        road.obstacleList = new List<GameObject>();
 
         Item cage = Add<Item>("Item", prefabs);
         cage.diamonds = Solid("Diamonds", cage.transform, Layer.Diamonds, 0.4f, 0.25f);
@@ -242,13 +233,10 @@ public static class GameScene
 
         RoadParent roads = Add<RoadParent>("RoadParent", root);
         roads.roadPerfadList = new List<GameObject> { road.gameObject };
-        roads.roadList = new List<GameObject>();
-        roads.testOk = new TestOk();
         roads.obstacleObj = obstacles;
 
         PagodaParent pagodas = Add<PagodaParent>("PagodaParent", root);
         pagodas.point = New("Point", pagodas.transform).transform;
-        pagodas.PagodaObj = new List<PagodaType>();
         for (int type = 0; type < 2; type++)
         {
             PagodaType blocks = new PagodaType { id = type, Obj = new List<GameObject>() };
@@ -258,13 +246,9 @@ public static class GameScene
             }
             pagodas.PagodaObj.Add(blocks);
         }
-        pagodas.objList = new List<GameObject>();
-        pagodas._itemList = new List<GameObject>();
-        pagodas._pagodaNumList = new List<GameObject>();
 
         LongZiPool cages = Add<LongZiPool>("LongZiPool", root);
         LongZiPoolItem burst = Add<LongZiPoolItem>("LongZiBurst", prefabs);
-        burst.obj = new List<GameObject>();
         for (int i = 0; i < 2; i++)
         {
             MeshRenderer part = Add<MeshRenderer>("Part" + i, burst.transform);
