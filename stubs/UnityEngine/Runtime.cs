@@ -377,7 +377,6 @@ namespace UnityEngine
         public Material material
         {
             get { return instance ??= sharedMaterial == null ? new Material() : new Material(sharedMaterial); }
-            set { instance = value; }
         }
     }
 
